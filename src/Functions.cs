@@ -1,0 +1,55 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;    //Use for DispatcherTimer
+using System.Runtime.InteropServices;   //Use for system app execution
+using System.Diagnostics;
+using BradeRo.InsertUSBFolder;
+using BradeRo.MessageFolder;
+using BradeRo.ConfirmFolder;
+using System.IO;
+
+namespace BradeRo
+{
+    class Functions
+    {
+        /// <summary>
+        /// Does nothing if path does not exist. Otherwise it blocks until the process exits.
+        /// exep_Exited may be null and is then skipped.
+        /// </summary>
+        public static void ProcessHandle(string path, string argument, EventHandler exep_Exited)
+        {
+            if (File.Exists(path))
+            {
+                Process process = new Process();
+                process.StartInfo.FileName = path;
+                process.StartInfo.Arguments = argument;
+                process.StartInfo.RedirectStandardInput = true;    // Redirect the input
+                process.StartInfo.RedirectStandardOutput = true;   // Redirect the output
+                process.StartInfo.RedirectStandardError = true;    // Redirect StandardError
+                //Invoke the function while the application is finished
+                process.EnableRaisingEvents = true;
+                if (exep_Exited != null)
+                    process.Exited += new EventHandler(exep_Exited.Invoke);        // Handle our overridden event
+                                                                                   //Hide it
+                process.StartInfo.CreateNoWindow = true;
+                //To start or stop the process
+                process.StartInfo.UseShellExecute = false;
+                // Any exception while starting or reading is caught and dropped. The caller gets
+                // no sign of failure.
+                try
+                {
+                    process.Start();                                // run it
+                    process.BeginOutputReadLine();
+                    string output = process.StandardOutput.ReadToEnd();  // Read the output
+                    process.WaitForExit();
+                    process.Close();
+                }
+                catch (Exception e)
+                {
+                    string errorMessage = e.Message;
+                }
+            }
+        }
+    }
+}
