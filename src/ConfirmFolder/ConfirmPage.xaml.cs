@@ -19,8 +19,8 @@ namespace BradeRo.ConfirmFolder
     public partial class ConfirmPage : Page
     {
         /// <summary>
-        /// Static, so one flag is shared by every ConfirmPage. Only the DeletePartition path sets
-        /// it true, and the link click clears it. While it is false, Previous, Next and the link do
+        /// Static, so one flag is shared by every ConfirmPage. The DeletePartition path and
+        /// InsertUSBPage's Next set it true, and the link click clears it. While it is false, Previous, Next and the link do
         /// nothing on any instance.
         /// </summary>
         public static bool bIsEnable { get; set; }

@@ -2,6 +2,9 @@ using System.IO;
 
 namespace BradeRo.ProcessingFolder
 { 
+   public delegate void ProgressChangeDelegate(double Persentage);
+   public delegate void Completedelegate(double Persentage);
+
    /// <summary>
    /// The whole copy runs inside the constructor. tag is true only if the full tree copied without
    /// an exception. A failure part-way leaves the files already copied in place.
