@@ -20,8 +20,8 @@ namespace BradeRo.ConfirmFolder
     {
         /// <summary>
         /// Static, so one flag is shared by every ConfirmPage. The DeletePartition path and
-        /// InsertUSBPage's Next set it true, and the link click clears it. While it is false, Previous, Next and the link do
-        /// nothing on any instance.
+        /// InsertUSBPage's Next set it true, and the link click clears it. While it is false,
+        /// Previous, Next and the link do nothing on any instance.
         /// </summary>
         public static bool bIsEnable { get; set; }
 
