@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using BradeRo.ConfirmFolder;
@@ -31,10 +32,11 @@ namespace BradeRo
 
             ListUSB();
 
-            // The list follows the drives that arrive or leave while the page is shown.
+            // The list follows the drives that arrive or leave while the page is shown. WMI can't
+            // be called inside the device message, so the re-list is queued to run after it.
             driveDetector = new DriveDetector();
-            driveDetector.DeviceArrived += delegate { ListUSB(); };
-            driveDetector.DeviceRemoved += delegate { ListUSB(); };
+            driveDetector.DeviceArrived += delegate { Dispatcher.BeginInvoke((Action)ListUSB); };
+            driveDetector.DeviceRemoved += delegate { Dispatcher.BeginInvoke((Action)ListUSB); };
         }
 
         private void Page_Unloaded_1(object sender, RoutedEventArgs e)

@@ -88,7 +88,9 @@ namespace BradeRo
                 "format fs=fat32 quick",
                 "assign letter=" + EmptyDrive });
 
-            Functions.ProcessHandle(Path.Combine(Environment.SystemDirectory, "diskpart.exe"), "/s \"" + script + "\"", finished);
+            // A 32-bit process on 64-bit Windows sees SysWOW64 as System32; Sysnative is the real one.
+            string system = (Environment.Is64BitOperatingSystem && !Environment.Is64BitProcess) ? "Sysnative" : "System32";
+            Functions.ProcessHandle(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), system, "diskpart.exe"), "/s \"" + script + "\"", finished);
         }
     }
 }
