@@ -35,19 +35,17 @@ namespace BradeRo
                 process.StartInfo.CreateNoWindow = true;
                 //To start or stop the process
                 process.StartInfo.UseShellExecute = false;
-                // Any exception while starting or reading is caught and dropped. The caller gets
-                // no sign of failure.
+                // An exception while starting or reading reaches the caller; the process is closed
+                // either way.
                 try
                 {
                     process.Start();                                // run it
-                    process.BeginOutputReadLine();
                     string output = process.StandardOutput.ReadToEnd();  // Read the output
                     process.WaitForExit();
-                    process.Close();
                 }
-                catch (Exception e)
+                finally
                 {
-                    string errorMessage = e.Message;
+                    process.Close();
                 }
             }
         }

@@ -234,10 +234,11 @@ namespace BradeRo.ConfirmFolder
                 tag = CallDLL.DeleteRestore();
             };
 
-            bw.RunWorkerCompleted += delegate
+            bw.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e)
             {
-                // Any nonzero result shuts the app down without showing a message.
-                if(tag == 0)
+                // An exception in the worker or any nonzero result shuts the app down without
+                // showing a message.
+                if(e.Error == null && tag == 0)
                     FinishUpdate();
                 else
                     Application.Current.Shutdown();
@@ -258,7 +259,7 @@ namespace BradeRo.ConfirmFolder
             mainWindow.IsEnabled = true;
 
             //Change cursor
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
 
             if (TimerClock != null)
             {

@@ -81,6 +81,8 @@ namespace BradeRo.InsertUSBFolder
 
             };
             dispatcherTimer.Start();
+            // Loaded runs again when the page is shown again, and starts a fresh timer.
+            Unloaded += delegate { dispatcherTimer.Stop(); };
         }
     }
 }

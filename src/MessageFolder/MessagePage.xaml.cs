@@ -93,8 +93,8 @@ namespace BradeRo.MessageFolder
 
         private void Image_MouseLeave_1(object sender, MouseEventArgs e)
         {
-            // Setting Arrow rather than null keeps an override in force after the pointer leaves.
-            Mouse.OverrideCursor = Cursors.Arrow;
+            // null clears the override, so each control shows its own cursor again.
+            Mouse.OverrideCursor = null;
         }
 
         private void Image_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)

@@ -115,7 +115,15 @@ namespace BradeRo.ProcessingFolder
             //USB執行格式化
             if (USBManagement.CHECKUSBInfo((int)dd.index))
             {
-                USBManagement.FormatUSB(dd, FormatUSBFinish, out EmptyDrive);
+                try
+                {
+                    USBManagement.FormatUSB(dd, FormatUSBFinish, out EmptyDrive);
+                }
+                catch
+                {
+                    // diskpart could not be started or read, so no recovery drive can follow.
+                    RecoveryErrorExit();
+                }
             }
             else
             {
@@ -153,8 +161,8 @@ namespace BradeRo.ProcessingFolder
                 //啟用CurrentDiskLetter
                 if (CallDLL.CloseLetter() >= 0)
                 {
-                    // A result of false closes the letter again, and the error dialog is shown
-                    // only if that second CloseLetter returns zero or more.
+                    // A result of false closes the letter again and shows the error dialog, as does
+                    // a negative result from either CloseLetter.
                     bool rbool = CallDLL.RunRecovery(EmptyDrive.ToString());
                     if (!rbool)
                     {
@@ -180,6 +188,7 @@ namespace BradeRo.ProcessingFolder
                         else
                         {
                             //啟用CurrentDiskLetter Error~
+                            this.Dispatcher.Invoke((Action)RecoveryErrorExit);
                         }
                     }
                     else
@@ -215,6 +224,7 @@ namespace BradeRo.ProcessingFolder
                 { 
                     //連不上Shreddisk
                     //啟用CurrentDiskLetter失敗
+                    this.Dispatcher.Invoke((Action)RecoveryErrorExit);
                 }
             });
             backendThread.Start();
@@ -370,7 +380,7 @@ namespace BradeRo.ProcessingFolder
         /// </summary>
         private void FinishUpdate()
         {
-            OwnProcessingBar.Value = 100;
+            OwnProcessingBar.Value = OwnProcessingBar.Maximum;
             MainWindow window = (MainWindow)(Window.GetWindow(this));
             window.CloseButton.IsEnabled = true;
             if (TimerClock != null) TimerClock.Stop();

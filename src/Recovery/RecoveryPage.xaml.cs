@@ -81,10 +81,16 @@ namespace BradeRo.Recovery
             }
             catch (Exception ex)
             {
-                // Any exception, including one from Start, ends here with console output only, and
+                // Any exception, including one from Start, ends here and is shown to the user, and
                 // the page stays as it was.
                 Console.WriteLine("Failure Setting WOW64 File System Redirection.");
                 Console.WriteLine(ex.Message);
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                // Redirection is per thread, and this is the UI thread: turn it back on.
+                EnableWow64FSRedirection(true);
             }
         }
 
@@ -123,6 +129,11 @@ namespace BradeRo.Recovery
             {
                 Console.WriteLine("Failure Setting WOW64 File System Redirection.");
                 Console.WriteLine(ex.Message);
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                EnableWow64FSRedirection(true);
             }
         }
 

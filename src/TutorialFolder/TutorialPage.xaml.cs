@@ -157,6 +157,7 @@ namespace BradeRo.TutorialFolder
                 }
             };
             timer.Start();
+            Closed += delegate { timer.Stop(); };
         }
     }
 }

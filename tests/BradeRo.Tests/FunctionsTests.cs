@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Threading;
 using Xunit;
 
@@ -8,11 +10,22 @@ namespace BradeRo.Tests
         [Fact]
         public void ProcessHandleRunsProgramAndCallsExitHandler()
         {
+            string written = Path.GetTempFileName();
+            File.Delete(written);
             using (var exited = new ManualResetEventSlim())
             {
-                Functions.ProcessHandle("/bin/true", "", delegate { exited.Set(); });
+                try
+                {
+                    Functions.ProcessHandle("/bin/sh", "-c \"sleep 1; echo done > '" + written + "'\"", delegate { exited.Set(); });
 
-                Assert.True(exited.Wait(10000));
+                    // ProcessHandle returns only once the program has exited.
+                    Assert.True(File.Exists(written));
+                    Assert.True(exited.Wait(10000));
+                }
+                finally
+                {
+                    File.Delete(written);
+                }
             }
         }
 
@@ -24,6 +37,20 @@ namespace BradeRo.Tests
                 Functions.ProcessHandle("/no/such/program", "", delegate { exited.Set(); });
 
                 Assert.False(exited.Wait(500));
+            }
+        }
+
+        [Fact]
+        public void ProcessHandleThrowsWhenTheFileCannotStart()
+        {
+            string notAProgram = Path.GetTempFileName();
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => Functions.ProcessHandle(notAProgram, "", null));
+            }
+            finally
+            {
+                File.Delete(notAProgram);
             }
         }
     }
