@@ -15,7 +15,7 @@ namespace BradeRo.OptionsFolder
         /// <summary>
         /// The registered name "Image" must match the CLR property and the XAML binding path.
         /// </summary>
-        public static readonly DependencyProperty ImageProgerty = DependencyProperty.Register
+        public static readonly DependencyProperty ImageProperty = DependencyProperty.Register
             (
             name: "Image",
             propertyType: typeof(ImageSource),
@@ -26,11 +26,11 @@ namespace BradeRo.OptionsFolder
         public ImageSource Image
         {
             // Bindings call GetValue and SetValue directly, so this wrapper must add no logic.
-            get { return (ImageSource)GetValue(ImageProgerty); }
-            set { SetValue(ImageProgerty, value); }
+            get { return (ImageSource)GetValue(ImageProperty); }
+            set { SetValue(ImageProperty, value); }
         }
 
-        public static readonly DependencyProperty TextProgerty = DependencyProperty.Register
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register
             (
             name: "Text",
             propertyType: typeof(string),
@@ -40,8 +40,8 @@ namespace BradeRo.OptionsFolder
 
         public string Text
         {
-            get { return (string)GetValue(TextProgerty); }
-            set { SetValue(TextProgerty, value); }
+            get { return (string)GetValue(TextProperty); }
+            set { SetValue(TextProperty, value); }
         }
 
         #endregion
