@@ -12,17 +12,17 @@ namespace BradeRo
     public partial class InsertUSBPage : Page
     {
         private ResourceDictionary dict;
-        private string p;
+        private string option;
         private DriveDetector driveDetector;
 
-        public InsertUSBPage(ResourceDictionary dict, string p)
+        public InsertUSBPage(ResourceDictionary dict, string option)
         {
             InitializeComponent();
 
             //Use settings value
             this.dict = dict;
 
-            this.p = p;
+            this.option = option;
         }
 
         private void Page_Loaded_1(object sender, RoutedEventArgs e)
@@ -70,7 +70,7 @@ namespace BradeRo
                 return;
 
             ConfirmPage.bIsEnable = true;
-            NavigationService.Navigate(new ConfirmPage(dict, dd, p));
+            NavigationService.Navigate(new ConfirmPage(dict, dd, option));
         }
     }
 }

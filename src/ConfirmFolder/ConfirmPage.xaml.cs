@@ -27,30 +27,30 @@ namespace BradeRo.ConfirmFolder
 
         private ResourceDictionary dict;  //Use settings value
         private DriverData dd;            //Restore need use
-        private string p;
+        private string option;
         private DispatcherTimer TimerClock;
 
         /// <summary>
         /// Used for Option1/Option2, whose Next button hands dd on to ProcessingPage.
         /// </summary>
-        public ConfirmPage(ResourceDictionary dict, DriverData dd, string p)
+        public ConfirmPage(ResourceDictionary dict, DriverData dd, string option)
         {
             //Use settings value
             this.dict = dict;
 
             //Restore need use
             this.dd = dd;
-            this.p = p;
+            this.option = option;
             InitializeComponent();
         }
 
         /// <summary>
         /// dd stays null here, so Next on Option1/Option2 would pass null to ProcessingPage.
         /// </summary>
-        public ConfirmPage(ResourceDictionary dict, string p)
+        public ConfirmPage(ResourceDictionary dict, string option)
         {
             this.dict = dict;
-            this.p = p;
+            this.option = option;
             InitializeComponent();
         }
 
@@ -60,7 +60,7 @@ namespace BradeRo.ConfirmFolder
         /// </summary>
         private void Page_Initialized_1(object sender, EventArgs e)
         {
-            if(p.Equals("DeletePartition"))
+            if(option.Equals("DeletePartition"))
             {
                 bIsEnable = true;
 
@@ -102,7 +102,7 @@ namespace BradeRo.ConfirmFolder
         /// </summary>
         private void Page_Loaded_1(object sender, RoutedEventArgs e)
         {
-            switch (p)
+            switch (option)
             {
                 case "Option1":
                     ConfirmTitle.Text = dict["CreatingImageConfirmTitle"].ToString();
@@ -163,12 +163,12 @@ namespace BradeRo.ConfirmFolder
         {
             if (bIsEnable == true)
             {
-                // Any other value of p makes Next do nothing.
-                switch (p)
+                // Any other value of option makes Next do nothing.
+                switch (option)
                 {
                     case "Option1":
                     case "Option2":
-                        var NextPage = new ProcessingPage(dict, dd, p);
+                        var NextPage = new ProcessingPage(dict, dd, option);
                         NavigationService.Navigate(NextPage);
                         break;
 
@@ -267,7 +267,7 @@ namespace BradeRo.ConfirmFolder
             }
 
             //Go to message page
-            var NextPage = new MessagePage(dict, p);
+            var NextPage = new MessagePage(dict, option);
             NavigationService.Navigate(NextPage);
         }
     }

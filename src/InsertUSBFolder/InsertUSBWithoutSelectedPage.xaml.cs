@@ -17,16 +17,16 @@ namespace BradeRo.InsertUSBFolder
         /// repeat. Any value outside 0–2 hits default and freezes the animation.
         /// </summary>
         internal int imageTag = 1;
-        private string p;
+        private string option;
 
-        public InsertUSBWithoutSelectedPage(ResourceDictionary dict, string p)
+        public InsertUSBWithoutSelectedPage(ResourceDictionary dict, string option)
         {
             InitializeComponent();
 
             //Use settings value
             this.dict = dict;
 
-            this.p = p;
+            this.option = option;
         }
 
         private void PreviousButton_Click(object sender, RoutedEventArgs e)

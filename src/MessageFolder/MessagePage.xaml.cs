@@ -14,18 +14,18 @@ namespace BradeRo.MessageFolder
     {
         private ResourceDictionary dict;
 
-        private string p;
+        private string option;
 
         /// <summary>
-        /// p selects which completion texts Page_Loaded_1 shows.
+        /// option selects which completion texts Page_Loaded_1 shows.
         /// </summary>
-        public MessagePage(ResourceDictionary dict, string p)
+        public MessagePage(ResourceDictionary dict, string option)
         {
             InitializeComponent();
 
             //Use settings value
             this.dict = dict;
-            this.p = p;
+            this.option = option;
         }
 
         /// <summary>
@@ -39,8 +39,8 @@ namespace BradeRo.MessageFolder
         private void Page_Loaded_1(object sender, RoutedEventArgs e)
         {
             // Option1 uses one key for both the title and the body, and it alone shows the info
-            // image. Any unknown p leaves all texts empty.
-            switch (p)
+            // image. Any unknown option leaves all texts empty.
+            switch (option)
             {
                 case "Option1":
                     WMessageTitle.Text = dict["CreatingImageCompleteMessage"].ToString();

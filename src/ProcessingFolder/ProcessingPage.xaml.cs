@@ -22,7 +22,7 @@ namespace BradeRo.ProcessingFolder
         /// Selects the flow: "Option1" writes the factory image and "Option2" copies the drivers
         /// and apps folder. Any other value sets no text and starts nothing.
         /// </summary>
-        string p;
+        string option;
 
         DispatcherTimer TimerClock;
         /// <summary>
@@ -36,12 +36,12 @@ namespace BradeRo.ProcessingFolder
         /// </summary>
         int PercentageCounter = 0;
 
-        public ProcessingPage(ResourceDictionary dict , DriverData dd , string p)
+        public ProcessingPage(ResourceDictionary dict , DriverData dd , string option)
         {
             InitializeComponent();
             this.dict = dict;
             this.dd = dd;
-            this.p = p;
+            this.option = option;
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace BradeRo.ProcessingFolder
         {
             MainWindow window = (MainWindow)(Window.GetWindow(this));
             window.CloseButton.IsEnabled = false;
-            switch (p)
+            switch (option)
             {
                 case "Option1":
                     WProcessingTitle.Text = dict["CreatingImageProcessingTitle"].ToString();
@@ -144,7 +144,7 @@ namespace BradeRo.ProcessingFolder
             window.CloseButton.IsEnabled = true;
             if (TimerClock != null) TimerClock.Stop();
 
-            BradeRo.MessageFolder.MessagePage mp = new BradeRo.MessageFolder.MessagePage(dict, p);
+            BradeRo.MessageFolder.MessagePage mp = new BradeRo.MessageFolder.MessagePage(dict, option);
             this.NavigationService.Navigate(mp);
         }
 
@@ -385,7 +385,7 @@ namespace BradeRo.ProcessingFolder
             window.CloseButton.IsEnabled = true;
             if (TimerClock != null) TimerClock.Stop();
 
-            BradeRo.MessageFolder.MessagePage mp = new BradeRo.MessageFolder.MessagePage(dict, p);
+            BradeRo.MessageFolder.MessagePage mp = new BradeRo.MessageFolder.MessagePage(dict, option);
             this.NavigationService.Navigate(mp);
         }
     }
