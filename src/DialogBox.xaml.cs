@@ -7,7 +7,7 @@ namespace BradeRo {
     /// DialogBox.xaml 的交互逻辑
     /// </summary>
     public partial class DialogBox : Window {
-        public DialogBox(string title, string message, ResourceDictionary dict, bool tag) {
+        public DialogBox(string title, string message, ResourceDictionary dict, bool confirmStart) {
             InitializeComponent();
 
             // Makes the caller's resources resolvable by this window's resource lookups.
@@ -17,11 +17,11 @@ namespace BradeRo {
             textBlock.Text = message;
             textWBlock.Text = message;
 
-            if (tag) {
+            if (confirmStart) {
                 CancelButton.Visibility = Visibility.Visible;
                 OKButton.SetResourceReference(Control.TemplateProperty, "Button_BLTemplate");
-                // When tag is true, dict must hold ConfirmStart; a missing key yields null and
-                // ToString throws.
+                // When confirmStart is true, dict must hold ConfirmStart; a missing key yields
+                // null and ToString throws.
                 OKButton.Content = dict["ConfirmStart"].ToString();
             }
         }

@@ -15,9 +15,9 @@ namespace BradeRo
     {
         /// <summary>
         /// Does nothing if path does not exist. Otherwise it blocks until the process exits.
-        /// exep_Exited may be null and is then skipped.
+        /// exited may be null and is then skipped.
         /// </summary>
-        public static void ProcessHandle(string path, string argument, EventHandler exep_Exited)
+        public static void ProcessHandle(string path, string argument, EventHandler exited)
         {
             if (File.Exists(path))
             {
@@ -29,8 +29,8 @@ namespace BradeRo
                 process.StartInfo.RedirectStandardError = true;    // Redirect StandardError
                 //Invoke the function while the application is finished
                 process.EnableRaisingEvents = true;
-                if (exep_Exited != null)
-                    process.Exited += new EventHandler(exep_Exited.Invoke);        // Handle our overridden event
+                if (exited != null)
+                    process.Exited += new EventHandler(exited.Invoke);        // Handle our overridden event
                                                                                    //Hide it
                 process.StartInfo.CreateNoWindow = true;
                 //To start or stop the process

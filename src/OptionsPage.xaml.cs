@@ -34,7 +34,7 @@ namespace BradeRo
             OptionMessage = new string[] { dict["Option1Message"].ToString(), dict["Option2Message"].ToString(), dict["Option3Message"].ToString(), dict["Option4Message"].ToString() };
             #endregion
 
-            #region Show or hide StaffBSOD by Partition check
+            #region Show or hide Option2 by eDriver folder check
 
             DirectoryInfo dirTest = new DirectoryInfo(@"C:\eSupport\eDriver");  //only a few type system has this folder
 

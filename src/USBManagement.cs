@@ -55,7 +55,7 @@ namespace BradeRo
         /// <summary>
         /// True only while the disk with this Win32_DiskDrive Index is attached and is a USB disk.
         /// </summary>
-        public static bool CHECKUSBInfo(int index)
+        public static bool CheckUSBInfo(int index)
         {
             using (ManagementObjectSearcher disks = new ManagementObjectSearcher("SELECT Index FROM Win32_DiskDrive WHERE InterfaceType = 'USB' AND Index = " + index))
             {

@@ -200,7 +200,7 @@ namespace BradeRo.ConfirmFolder
             Mouse.OverrideCursor = Cursors.AppStarting;
 
             //Open processing dialog
-            ProcessingBroder.Visibility = Visibility.Visible;
+            ProcessingBorder.Visibility = Visibility.Visible;
 
             //Lock main window
             var mainWindow = Window.GetWindow(this);
@@ -211,7 +211,7 @@ namespace BradeRo.ConfirmFolder
 
         private void DelRestore()
         {
-            var tag = 0;
+            var result = 0;
 
             // Shows simulated progress unrelated to the real work: +10 each second while the value
             // is at most 90. Starting from 0, ten ticks reach 100, and the bar then stays there.
@@ -224,21 +224,21 @@ namespace BradeRo.ConfirmFolder
             };
             TimerClock.Start();
 
-            // DeleteRestore runs off the UI thread so the window keeps repainting. tag is written
-            // there and read in RunWorkerCompleted, which is raised on the UI thread that started
-            // the worker.
+            // DeleteRestore runs off the UI thread so the window keeps repainting. result is
+            // written there and read in RunWorkerCompleted, which is raised on the UI thread that
+            // started the worker.
             BackgroundWorker bw = new BackgroundWorker();
             bw.WorkerReportsProgress = true;
             bw.DoWork += delegate
             {
-                tag = CallDLL.DeleteRestore();
+                result = CallDLL.DeleteRestore();
             };
 
             bw.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e)
             {
                 // An exception in the worker or any nonzero result shuts the app down without
                 // showing a message.
-                if(e.Error == null && tag == 0)
+                if(e.Error == null && result == 0)
                     FinishUpdate();
                 else
                     Application.Current.Shutdown();

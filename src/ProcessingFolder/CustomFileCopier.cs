@@ -2,12 +2,12 @@ using System.IO;
 
 namespace BradeRo.ProcessingFolder
 { 
-   public delegate void ProgressChangeDelegate(double Persentage);
-   public delegate void Completedelegate(double Persentage);
+   public delegate void ProgressChangeDelegate(double bytes);
+   public delegate void Completedelegate(double bytes);
 
    /// <summary>
-   /// The whole copy runs inside the constructor. tag is true only if the full tree copied without
-   /// an exception. A failure part-way leaves the files already copied in place.
+   /// The whole copy runs inside the constructor. isDone is true only if the full tree copied
+   /// without an exception. A failure part-way leaves the files already copied in place.
    /// </summary>
    internal class CustomFileCopier
     {
@@ -16,17 +16,17 @@ namespace BradeRo.ProcessingFolder
 
         /// <summary>
         /// Both callbacks are required. A null one throws on the first file, and the catch below
-        /// turns that into tag = false.
+        /// turns that into isDone = false.
         /// </summary>
-        public CustomFileCopier(string Source, string Dest, ProgressChangeDelegate OnProgressChanged, Completedelegate OnComplete, out bool tag)
+        public CustomFileCopier(string Source, string Dest, ProgressChangeDelegate OnProgressChanged, Completedelegate OnComplete, out bool isDone)
         {
-            tag = false;
+            isDone = false;
             this.OnProgressChanged = OnProgressChanged;
             this.OnComplete = OnComplete;
             try
             {
                 DirectoryCopy(Source, Dest);
-                tag = true;
+                isDone = true;
             }
             catch { }
         }

@@ -34,7 +34,7 @@ namespace BradeRo.ProcessingFolder
         /// Running total of the progress values reported with a non-null user state. Plain reports
         /// are shown on top of this total.
         /// </summary>
-        int PercentageCounter = 0;
+        int CopiedBytes = 0;
 
         public ProcessingPage(ResourceDictionary dict , DriverData dd , string option)
         {
@@ -113,7 +113,7 @@ namespace BradeRo.ProcessingFolder
             TimerClock.Tick += TimerClock_Tick;
 
             //USB執行格式化
-            if (USBManagement.CHECKUSBInfo((int)dd.index))
+            if (USBManagement.CheckUSBInfo((int)dd.index))
             {
                 try
                 {
@@ -195,12 +195,12 @@ namespace BradeRo.ProcessingFolder
                     {
                         // The completion flag RecoveryDone = 1 is written from the worker thread
                         // before the UI is told.
-                        ModifyRegistry DriveLetter = new ModifyRegistry()
+                        ModifyRegistry Mod = new ModifyRegistry()
                         {
                             SubKey = "Software\\BRIVERIA\\BRIVERIA Backtracker"
                         };
 
-                        DriveLetter.Write(@"RecoveryDone", 1);
+                        Mod.Write(@"RecoveryDone", 1);
 
                         // On this thread CheckAccess is false, so Invoke blocks until FinishUpdate
                         // has run on the UI thread.
@@ -313,8 +313,8 @@ namespace BradeRo.ProcessingFolder
                     // inserted between dd.name and "eSupport". isDone is captured and is read only
                     // after DoWork has returned.
                     var driverCopier = new CustomFileCopier(@"C:\eSupport", dd.name + "eSupport",
-                        delegate(double Persentage) { workDriver.ReportProgress((int)Persentage); },
-                        delegate(double Persentage) { workDriver.ReportProgress((int)Persentage, true); },
+                        delegate(double bytes) { workDriver.ReportProgress((int)bytes); },
+                        delegate(double bytes) { workDriver.ReportProgress((int)bytes, true); },
                         out isDone);
                 };
                 workDriver.RunWorkerCompleted += delegate
@@ -334,17 +334,17 @@ namespace BradeRo.ProcessingFolder
                     }
                 };
                 // A report carrying a user state (the second callback) is added into
-                // PercentageCounter. A plain report is shown as counter plus value, so a counter
+                // CopiedBytes. A plain report is shown as counter plus value, so a counter
                 // of 5000 and a report of 1200 give 6200. Each value is truncated by the int cast.
                 workDriver.ProgressChanged += delegate(object sender, ProgressChangedEventArgs e)
                 {
                     if (e.UserState != null)
                     {
-                        PercentageCounter += e.ProgressPercentage;
+                        CopiedBytes += e.ProgressPercentage;
                     }
                     else
                     {
-                        OwnProcessingBar.Value = PercentageCounter + e.ProgressPercentage;
+                        OwnProcessingBar.Value = CopiedBytes + e.ProgressPercentage;
                     }
                 };
                 workDriver.RunWorkerAsync();
