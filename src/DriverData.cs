@@ -35,7 +35,7 @@ namespace BradeRo
         {
             // 1073741824 is 2^30 bytes. For example, 1610612736 gives "1.5GB" and 5368709120 gives
             // "5GB". The decimal separator follows the current culture.
-            return ((Math.Round(((double)size / 1073741824), 1)).ToString()) + "GB";
+            return Math.Round((double)size / 1073741824, 1).ToString() + "GB";
         }
 
         public uint index { get; set;}

@@ -28,7 +28,7 @@ namespace BradeRo
             position = -1;
         }
 
-        Object System.Collections.IEnumerator.Current
+        object IEnumerator.Current
         {
             get
             {

@@ -30,8 +30,8 @@ namespace BradeRo
                 //Invoke the function while the application is finished
                 process.EnableRaisingEvents = true;
                 if (exited != null)
-                    process.Exited += new EventHandler(exited.Invoke);        // Handle our overridden event
-                                                                                   //Hide it
+                    process.Exited += exited;        // Handle our overridden event
+                //Hide it
                 process.StartInfo.CreateNoWindow = true;
                 //To start or stop the process
                 process.StartInfo.UseShellExecute = false;
@@ -40,7 +40,7 @@ namespace BradeRo
                 try
                 {
                     process.Start();                                // run it
-                    string output = process.StandardOutput.ReadToEnd();  // Read the output
+                    process.StandardOutput.ReadToEnd();  // Read the output
                     process.WaitForExit();
                 }
                 finally

@@ -54,8 +54,7 @@ namespace BradeRo
 
             #region Show or hide Delete Restore partition button
 
-            int IsNeedDelRestoreTemp = CallDLL.IsNeedDelRestore();
-            if (IsNeedDelRestoreTemp == 0)
+            if (CallDLL.IsNeedDelRestore() == 0)
             {
                 DelRestoreButton.Visibility = Visibility.Visible;
             }
@@ -165,7 +164,7 @@ namespace BradeRo
         private void Image_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
             BradeRo.TutorialFolder.TutorialPage tutorialPage = new BradeRo.TutorialFolder.TutorialPage(dict);
-            bool? result = tutorialPage.ShowDialog();
+            tutorialPage.ShowDialog();
         }
     }
 }

@@ -138,7 +138,7 @@ namespace BradeRo.ConfirmFolder
                     ConfirmTitle.Text = dict["DeletePartitionConfirmTitle"].ToString();
                     ConfirmMessage1.Text = dict["DeletePartitionConfirmMessageStep1"].ToString();
                     ConfirmMessage2.Text = dict["DeletePartitionConfirmMessageStep2"].ToString();
-                    ConfirmMessage2.Foreground = new SolidColorBrush(Color.FromRgb(255, 0, 0));
+                    ConfirmMessage2.Foreground = new SolidColorBrush(Colors.Red);
 
                     WConfirmTitle.Text = dict["DeletePartitionConfirmTitle"].ToString();
                     WConfirmMessage1.Text = dict["DeletePartitionConfirmMessageStep1"].ToString();
@@ -252,7 +252,7 @@ namespace BradeRo.ConfirmFolder
         /// </summary>
         private void FinishUpdate()
         {
-            OwnProcessingBar.Value = 100;
+            OwnProcessingBar.Value = OwnProcessingBar.Maximum;
 
             //unlock main window
             var mainWindow = Window.GetWindow(this);

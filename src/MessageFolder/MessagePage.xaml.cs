@@ -78,7 +78,7 @@ namespace BradeRo.MessageFolder
             text,
             System.Globalization.CultureInfo.InvariantCulture,
             FlowDirection.LeftToRight,
-            new Typeface(fontFamily.ToString()),
+            new Typeface(fontFamily),
             fontSize,
             Brushes.Black);
 

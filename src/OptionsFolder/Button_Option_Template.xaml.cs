@@ -20,7 +20,7 @@ namespace BradeRo.OptionsFolder
             name: "Image",
             propertyType: typeof(ImageSource),
             ownerType: typeof(Button_Option_Template),
-            typeMetadata: new UIPropertyMetadata() { }
+            typeMetadata: new UIPropertyMetadata()
             );
 
         public ImageSource Image

@@ -14,7 +14,7 @@ namespace BradeRo.ProcessingFolder
     /// <summary>
     /// ProcessingPage.xaml 的互動邏輯
     /// </summary>
-    public partial class ProcessingPage : System.Windows.Controls.Page
+    public partial class ProcessingPage : Page
     {
         ResourceDictionary dict;
         DriverData dd;
@@ -129,7 +129,7 @@ namespace BradeRo.ProcessingFolder
             {
                 // Shutdown happens only when the dialog returns true.
                 DialogBox dbox = new DialogBox(dict["CreatingImageErrorTitle"].ToString(), dict["CreatingImageErrorMessage"].ToString(), dict, false);
-                bool result = (bool)dbox.ShowDialog();
+                bool? result = dbox.ShowDialog();
                 if (result == true)
                 {
                     App.Current.Shutdown();
@@ -144,7 +144,7 @@ namespace BradeRo.ProcessingFolder
             window.CloseButton.IsEnabled = true;
             if (TimerClock != null) TimerClock.Stop();
 
-            BradeRo.MessageFolder.MessagePage mp = new BradeRo.MessageFolder.MessagePage(dict, option);
+            MessagePage mp = new MessagePage(dict, option);
             this.NavigationService.Navigate(mp);
         }
 
@@ -155,23 +155,22 @@ namespace BradeRo.ProcessingFolder
         private void Recovery()
         {
             TimerClock.Start();
-            System.Threading.Thread backendThread = null;
-            backendThread = new System.Threading.Thread(delegate()
+            Thread backendThread = null;
+            backendThread = new Thread(delegate()
             {
                 //啟用CurrentDiskLetter
                 if (CallDLL.CloseLetter() >= 0)
                 {
                     // A result of false closes the letter again and shows the error dialog, as does
                     // a negative result from either CloseLetter.
-                    bool rbool = CallDLL.RunRecovery(EmptyDrive.ToString());
-                    if (!rbool)
+                    if (!CallDLL.RunRecovery(EmptyDrive.ToString()))
                     {
                         if (CallDLL.CloseLetter() >= 0)
                         {
                             if (!this.Dispatcher.CheckAccess())
                             {
                                 this.Dispatcher.Invoke(
-                                    System.Windows.Threading.DispatcherPriority.Normal,
+                                    DispatcherPriority.Normal,
                                     (Action)delegate()
                                     {
                                         RecoveryErrorExit();
@@ -207,7 +206,7 @@ namespace BradeRo.ProcessingFolder
                         if (!this.Dispatcher.CheckAccess())
                         {
                             this.Dispatcher.Invoke(
-                                System.Windows.Threading.DispatcherPriority.Normal,
+                                DispatcherPriority.Normal,
                                 (Action)delegate()
                                 {
                                     FinishUpdate();
@@ -242,7 +241,7 @@ namespace BradeRo.ProcessingFolder
         {
             TimerClock.Stop();
             DialogBox dbox = new DialogBox(dict["CreatingImageErrorTitle"].ToString(), dict["CreatingImageErrorMessage"].ToString(), dict, false);
-            bool result = (bool)dbox.ShowDialog();
+            bool? result = dbox.ShowDialog();
             if (result == true)
             {
                 App.Current.Shutdown();
@@ -298,12 +297,10 @@ namespace BradeRo.ProcessingFolder
         /// </summary>
         private void RunBackupDriverAndAPP()
         {
-            var dest = @"C:\eSupport";
-            DirectoryInfo folder = new DirectoryInfo(dest);
+            DirectoryInfo folder = new DirectoryInfo(@"C:\eSupport");
             if (folder.Exists)
             {
-                long source = DirectorySize(folder,  true);
-                OwnProcessingBar.Maximum = source;
+                OwnProcessingBar.Maximum = DirectorySize(folder, true);
                 var workDriver = new BackgroundWorker();
                 workDriver.WorkerReportsProgress = true;
                 bool isDone = false;
@@ -312,7 +309,7 @@ namespace BradeRo.ProcessingFolder
                     // The destination is plain string concatenation, so no path separator is
                     // inserted between dd.name and "eSupport". isDone is captured and is read only
                     // after DoWork has returned.
-                    var driverCopier = new CustomFileCopier(@"C:\eSupport", dd.name + "eSupport",
+                    new CustomFileCopier(@"C:\eSupport", dd.name + "eSupport",
                         delegate(double bytes) { workDriver.ReportProgress((int)bytes); },
                         delegate(double bytes) { workDriver.ReportProgress((int)bytes, true); },
                         out isDone);
@@ -385,7 +382,7 @@ namespace BradeRo.ProcessingFolder
             window.CloseButton.IsEnabled = true;
             if (TimerClock != null) TimerClock.Stop();
 
-            BradeRo.MessageFolder.MessagePage mp = new BradeRo.MessageFolder.MessagePage(dict, option);
+            MessagePage mp = new MessagePage(dict, option);
             this.NavigationService.Navigate(mp);
         }
     }

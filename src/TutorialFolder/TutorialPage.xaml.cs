@@ -27,7 +27,7 @@ namespace BradeRo.TutorialFolder
 
         private void step1ImageDown(object sender, MouseButtonEventArgs e)
         {
-            TutorialMedia.Visibility = System.Windows.Visibility.Hidden;
+            TutorialMedia.Visibility = Visibility.Hidden;
             TutorialImage.Source = new BitmapImage(new Uri("pack://application:,,,../Images/Image_USB_02.png"));
             TutorialStepMessage.Text = dict["TutorialStep1"].ToString();
             WTutorialStepMessage.Text = dict["TutorialStep1"].ToString();
@@ -42,7 +42,7 @@ namespace BradeRo.TutorialFolder
 
         private void step2ImageDown(object sender, MouseButtonEventArgs e)
         {
-            TutorialMedia.Visibility = System.Windows.Visibility.Hidden;
+            TutorialMedia.Visibility = Visibility.Hidden;
             TutorialImage.Source = new BitmapImage(new Uri("pack://application:,,,../Images/Image_Step2.png"));
             TutorialStepMessage.Text = dict["TutorialStep2"].ToString();
             WTutorialStepMessage.Text = dict["TutorialStep2"].ToString();
@@ -56,8 +56,8 @@ namespace BradeRo.TutorialFolder
 
         private void step3ImageDown(object sender, MouseButtonEventArgs e)
         {
-            TutorialMedia.Visibility = System.Windows.Visibility.Visible;
-            TutorialMedia.Position = new TimeSpan(0, 0, 0, 0, 0);
+            TutorialMedia.Visibility = Visibility.Visible;
+            TutorialMedia.Position = TimeSpan.Zero;
             TutorialMedia.Play();
             TutorialStepMessage.Text = dict["TutorialStep3"].ToString();
             WTutorialStepMessage.Text = dict["TutorialStep3"].ToString();
@@ -71,7 +71,7 @@ namespace BradeRo.TutorialFolder
 
         private void step4ImageDown(object sender, MouseButtonEventArgs e)
         {
-            TutorialMedia.Visibility = System.Windows.Visibility.Hidden;
+            TutorialMedia.Visibility = Visibility.Hidden;
             TutorialImage.Source = new BitmapImage(new Uri("pack://application:,,,../Images/Image_Step4.png"));
             TutorialStepMessage.Text = dict["TutorialStep4"].ToString();
             WTutorialStepMessage.Text = dict["TutorialStep4"].ToString();
@@ -100,7 +100,6 @@ namespace BradeRo.TutorialFolder
             TutorialMedia.Play();
             TutorialMedia.Stop();
             DispatcherTimer timer = new DispatcherTimer();
-            timer = new DispatcherTimer();
             // 1 second 30 ms per tick. A full 13-slot loop takes about 13.4 s.
             timer.Interval = new TimeSpan(0, 0, 0, 1, 30);
             timer.Tick += delegate(object o, EventArgs e2)
@@ -125,7 +124,7 @@ namespace BradeRo.TutorialFolder
                         step1Image.Source = new BitmapImage(new Uri("pack://application:,,,../Images/Button_Step1_Normal.png"));
                         break;
                     case 4:
-                        TutorialMedia.Visibility = System.Windows.Visibility.Visible;
+                        TutorialMedia.Visibility = Visibility.Visible;
                         // Starts 1 ms in, while a step-3 click restarts at 0.
                         TutorialMedia.Position = new TimeSpan(0, 0, 0, 0, 1);
                         TutorialMedia.Play();
@@ -135,7 +134,7 @@ namespace BradeRo.TutorialFolder
                         step2Image.Source = new BitmapImage(new Uri("pack://application:,,,../Images/Button_Step2_Normal.png"));
                         break;
                     case 10:
-                        TutorialMedia.Visibility = System.Windows.Visibility.Hidden;
+                        TutorialMedia.Visibility = Visibility.Hidden;
                         TutorialImage.Source = new BitmapImage(new Uri("pack://application:,,,../Images/Image_Step4.png"));
                         WTutorialStepMessage.Text = dict["TutorialStep4"].ToString();
                         TutorialStepMessage.Text = dict["TutorialStep4"].ToString();
