@@ -39,11 +39,11 @@ namespace BradeRo
         private List<DriverData> list;
 
         /// <summary>
-        /// p must lie in 0..itemNum-1.
+        /// index must lie in 0..itemNum-1.
         /// </summary>
-        internal DriverData indexOf(int p)
+        internal DriverData itemAt(int index)
         {
-            return list[p];
+            return list[index];
         }
     }
 }

@@ -37,7 +37,7 @@ namespace BradeRo.Tests
                 listed.Add(dd);
 
             Assert.Equal(new[] { first, second }, listed);
-            Assert.Same(second, datas.indexOf(1));
+            Assert.Same(second, datas.itemAt(1));
             Assert.Equal(2, datas.itemNum);
         }
     }
