@@ -15,7 +15,7 @@ namespace BradeRo
     {
         /// <summary>
         /// Does nothing if path does not exist. Otherwise it blocks until the process exits.
-        /// exited may be null and is then skipped.
+        /// exited may be null: adding a null handler to an event adds nothing.
         /// </summary>
         public static void ProcessHandle(string path, string argument, EventHandler exited)
         {
@@ -29,8 +29,7 @@ namespace BradeRo
                 process.StartInfo.RedirectStandardError = true;    // Redirect StandardError
                 //Invoke the function while the application is finished
                 process.EnableRaisingEvents = true;
-                if (exited != null)
-                    process.Exited += exited;        // Handle our overridden event
+                process.Exited += exited;        // Handle our overridden event
                 //Hide it
                 process.StartInfo.CreateNoWindow = true;
                 //To start or stop the process
